@@ -196,9 +196,9 @@ namespace ZENLEREX.Client.Dev
 				}
 				case "SysHelpButton":
 				{
-					// Help is raised as an F1 keystroke so it goes through the same path as
-					// pressing F1.
-					SendKeys.Send("{F1}");
+					// Help is raised as an F1 key press so it goes through the same path as
+					// pressing F1; SendKeys under Mono delivers {F1} as the letter P.
+					this.OnKeyDown(new KeyEventArgs(Keys.F1));
 					break;
 				}
 				case "ExitButton":
