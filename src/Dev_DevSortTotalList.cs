@@ -131,6 +131,8 @@ namespace ZENLEREX.Client.Dev
 			{
 				Dev_DevSortTotalQc frm = new Dev_DevSortTotalQc();
 				frm.ShowDialog();
+				// Disposed at once; its condition and title stay readable as plain values.
+				frm.Dispose();
 				// A null condition means the dialog closed without a valid condition, so the
 				// previous condition and grid are left as they were.
 				if (frm.QueryCondition != null)

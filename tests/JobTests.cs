@@ -73,8 +73,10 @@ public class JobTests
 		list.Show();
 		Assert.Equal("0101,机床,2,230000|0102,起重设备,1,12000|0201,计算机,2,11000|", Shown(list));
 		Assert.Equal("按设备分类 设备分类编码起始级次：2 设备分类编码终止级次：2", ((DataGridView)Find(list, "BrowseRowQueryCondition"))[0, 0].Value);
-		WhenOpened(delegate(Form qc) { qc.Close(); });
+		Form closed = null;
+		WhenOpened(delegate(Form qc) { closed = qc; qc.Close(); });
 		Click(list, "查询");
+		Assert.True(closed.IsDisposed);
 		Assert.Equal("Dept=False;DevSort=True;DevSortCodeLevelBegin=2;DevSortCodeLevelEnd=2", list.QueryCondition);
 		Assert.Equal("0101,机床,2,230000|0102,起重设备,1,12000|0201,计算机,2,11000|", Shown(list));
 		list.Close();
