@@ -5,10 +5,10 @@ namespace ZENLEREX.Client.Dev
 	using System.Drawing;
 	using System.Windows.Forms;
 	using System.ComponentModel;
-	using System.Resources  ; 
+	using System.Resources;
 
 	/// <summary>
-	/// Dev_DevSortTotalList 的描要说明。
+	/// Dev_DevSortTotalList 的摘要说明。
 	/// </summary>
 	public class Dev_DevSortTotalList : ZENLEREX.Win.Frm.FrmList
 	{

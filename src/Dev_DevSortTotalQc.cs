@@ -6,7 +6,7 @@ namespace ZENLEREX.Client.Dev
 	using System.ComponentModel;
 	
 	/// <summary>
-	/// Dev_DevSortTotalQc 的描要说明。
+	/// Dev_DevSortTotalQc 的摘要说明。
 	/// </summary>
 	public class Dev_DevSortTotalQc : ZENLEREX.Win.Frm.FrmQueryConditionInput
 	{
