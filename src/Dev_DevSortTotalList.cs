@@ -234,9 +234,8 @@ namespace ZENLEREX.Client.Dev
 			// dialog is skipped. Otherwise the condition dialog opens on load.
 			if (this.ShowFormQuery) 
 				QueryButtonOperation(false);
-			if (this.ShowFormQuery) 
-				return;
-			QueryButtonOperation(true);
+			else
+				QueryButtonOperation(true);
 		}
 		#endregion
 
