@@ -152,8 +152,7 @@ namespace ZENLEREX.Client.Dev
 				// The grouping is read from the columns the result actually contains. Columns[]
 				// returns null for a missing column, so the other grouping's code and name columns
 				// are hidden.
-				DataColumn c1 = this.QueryReturnAllInfo.Tables[this.QueryReturnTableName].Columns["DeptCode"];
-				if (c1 != null)
+				if (this.QueryReturnAllInfo.Tables[this.QueryReturnTableName].Columns["DeptCode"] != null)
 				{
 					this.gridQuery1.Cols["DeptCode"].Visible = true;	
 					this.gridQuery1.Cols["DeptName"].Visible = true;	
@@ -163,8 +162,7 @@ namespace ZENLEREX.Client.Dev
 					this.gridQuery1.Cols["DeptCode"].Visible = false;	
 					this.gridQuery1.Cols["DeptName"].Visible = false;	
 				}
-				DataColumn c2 = this.QueryReturnAllInfo.Tables[this.QueryReturnTableName].Columns["DevSortCode"];
-				if (c2 != null)
+				if (this.QueryReturnAllInfo.Tables[this.QueryReturnTableName].Columns["DevSortCode"] != null)
 				{
 					this.gridQuery1.Cols["DevSortCode"].Visible = true;	
 					this.gridQuery1.Cols["DevSortName"].Visible = true;	
