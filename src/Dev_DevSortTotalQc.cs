@@ -102,27 +102,27 @@ namespace ZENLEREX.Client.Dev
 			}
 		}
 
-		private void LevelEnable(ZENLEREX.Win.UserControl.MyRadioButton _sFlag)
+		private void LevelEnable(ZENLEREX.Win.UserControl.MyRadioButton checkedButton)
 		{
-			ZENLEREX.Win.UserControl.HNumericUpDown ndb1 = (ZENLEREX.Win.UserControl.HNumericUpDown)this.FindControl("DeptCodeLevelBegin");
-			ZENLEREX.Win.UserControl.HNumericUpDown ndb2 = (ZENLEREX.Win.UserControl.HNumericUpDown)this.FindControl("DeptCodeLevelEnd");
-			ZENLEREX.Win.UserControl.HNumericUpDown nds1 = (ZENLEREX.Win.UserControl.HNumericUpDown)this.FindControl("DevSortCodeLevelBegin");
-			ZENLEREX.Win.UserControl.HNumericUpDown nds2 = (ZENLEREX.Win.UserControl.HNumericUpDown)this.FindControl("DevSortCodeLevelEnd");
+			ZENLEREX.Win.UserControl.HNumericUpDown deptCodeLevelBegin = (ZENLEREX.Win.UserControl.HNumericUpDown)this.FindControl("DeptCodeLevelBegin");
+			ZENLEREX.Win.UserControl.HNumericUpDown deptCodeLevelEnd = (ZENLEREX.Win.UserControl.HNumericUpDown)this.FindControl("DeptCodeLevelEnd");
+			ZENLEREX.Win.UserControl.HNumericUpDown devSortCodeLevelBegin = (ZENLEREX.Win.UserControl.HNumericUpDown)this.FindControl("DevSortCodeLevelBegin");
+			ZENLEREX.Win.UserControl.HNumericUpDown devSortCodeLevelEnd = (ZENLEREX.Win.UserControl.HNumericUpDown)this.FindControl("DevSortCodeLevelEnd");
 			// Any button not named "Dept" is treated as the category grouping. Only the chosen
 			// grouping's begin/end levels stay editable.
-			if(_sFlag.Name == "Dept")
+			if(checkedButton.Name == "Dept")
 			{
-				ndb1.Enabled = true;
-				ndb2.Enabled = true;
-				nds1.Enabled = false;
-				nds2.Enabled = false;
+				deptCodeLevelBegin.Enabled = true;
+				deptCodeLevelEnd.Enabled = true;
+				devSortCodeLevelBegin.Enabled = false;
+				devSortCodeLevelEnd.Enabled = false;
 			} 
 			else
 			{
-				ndb1.Enabled = false;
-				ndb2.Enabled = false;
-				nds1.Enabled = true;
-				nds2.Enabled = true;
+				deptCodeLevelBegin.Enabled = false;
+				deptCodeLevelEnd.Enabled = false;
+				devSortCodeLevelBegin.Enabled = true;
+				devSortCodeLevelEnd.Enabled = true;
 			}
 		}
 
