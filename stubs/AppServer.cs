@@ -13,33 +13,33 @@ namespace ZENLEREX.Server
 		{
 			if (operationCode != "Dev_DevSortTotal_Query")
 				throw new ArgumentException("未知的查询操作：" + operationCode);
-			Hashtable p = new Hashtable();
+			Hashtable values = new Hashtable();
 			foreach (string pair in condition.Split(';'))
-				p[pair.Split('=')[0]] = pair.Split('=')[1];
-			string g = (string)p["Dept"] == "True" ? "Dept" : "DevSort";
-			int begin = int.Parse((string)p[g + "CodeLevelBegin"]), end = int.Parse((string)p[g + "CodeLevelEnd"]);
+				values[pair.Split('=')[0]] = pair.Split('=')[1];
+			string grouping = (string)values["Dept"] == "True" ? "Dept" : "DevSort";
+			int begin = int.Parse((string)values[grouping + "CodeLevelBegin"]), end = int.Parse((string)values[grouping + "CodeLevelEnd"]);
 			DataSet data = new DataSet();
 			data.ReadXml(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AppServerData.xml"));
 			DataTable t = new DataTable("ReturnTable");
-			t.Columns.Add(g + "Code");
-			t.Columns.Add(g + "Name");
+			t.Columns.Add(grouping + "Code");
+			t.Columns.Add(grouping + "Name");
 			t.Columns.Add("DevCount", typeof(int));
 			t.Columns.Add("OriginalValue", typeof(decimal));
 			// Codes take two characters a level.
-			foreach (DataRow r in data.Tables[g].Select(null, g + "Code"))
+			foreach (DataRow r in data.Tables[grouping].Select(null, grouping + "Code"))
 			{
-				string code = (string)r[g + "Code"];
+				string code = (string)r[grouping + "Code"];
 				if (code.Length < begin * 2 || code.Length > end * 2)
 					continue;
 				int count = 0;
 				decimal sum = 0;
 				foreach (DataRow d in data.Tables["Dev"].Rows)
-					if (((string)d[g + "Code"]).StartsWith(code))
+					if (((string)d[grouping + "Code"]).StartsWith(code))
 					{
 						count++;
 						sum += decimal.Parse((string)d["OriginalValue"]);
 					}
-				t.Rows.Add(new object[] { code, r[g + "Name"], count, sum });
+				t.Rows.Add(new object[] { code, r[grouping + "Name"], count, sum });
 			}
 			DataSet ds = new DataSet();
 			ds.Tables.Add(t);
