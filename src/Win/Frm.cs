@@ -171,7 +171,7 @@ namespace ZENLEREX.Win.Frm
 		/// </summary>
 		public bool CreateQueryConditionString()
 		{
-			string q = "", t = "";
+			string query = "", title = "";
 			foreach (DataRow r in styles)
 			{
 				string name = (string)r["Name"];
@@ -183,13 +183,13 @@ namespace ZENLEREX.Win.Frm
 					ErrorLabel.Text = r["Caption"] + "不能大于终止级次";
 					return false;
 				}
-				string v = c is MyRadioButton ? ((MyRadioButton)c).Checked.ToString() : ((HNumericUpDown)c).Value.ToString();
-				q += ";" + name + "=" + v;
-				if (v != "False")
-					t += " " + r["Caption"] + (v == "True" ? "" : "：" + v);
+				string value = c is MyRadioButton ? ((MyRadioButton)c).Checked.ToString() : ((HNumericUpDown)c).Value.ToString();
+				query += ";" + name + "=" + value;
+				if (value != "False")
+					title += " " + r["Caption"] + (value == "True" ? "" : "：" + value);
 			}
-			QueryCondition = q.Substring(1);
-			TitleCondition = t.Trim();
+			QueryCondition = query.Substring(1);
+			TitleCondition = title.Trim();
 			return true;
 		}
 	}
